@@ -186,7 +186,7 @@ public class ActionScript : MonoBehaviour
 
 	void Share()
 	{
-		
+		CallFBLogin();
 	}
 
 	void Rate()
@@ -212,6 +212,7 @@ public class ActionScript : MonoBehaviour
 
 	void CallFBInit()
 	{
+		FB.Init(OnInitComplete, OnHideUnity);
 	}
 
 	void OnInitComplete()
@@ -227,6 +228,7 @@ public class ActionScript : MonoBehaviour
 
 	void CallFBLogin()
 	{
+		FB.Login("publish_actions", LoginCallback);
 	}
 
 	void LoginCallback(FBResult result)

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AddsScript : MonoBehaviour
+{
+	public void ShowChartBoost()
+	{
+		Chartboost.showInterstitial("Default");
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AudioController : MonoBehaviour
+{
+	public AudioSource CrashSound;
+
+	public void PlayCrashSound()
+	{
+		CrashSound.Play();
+	}
+}
