@@ -235,7 +235,7 @@ public class ActionScript : MonoBehaviour
 	{
 		if (result.Error != null)
 		{
-			
+			Debug.Log(result.Error);
 		}
 		else // Successfully logged in
 		{
@@ -283,6 +283,7 @@ public class ActionScript : MonoBehaviour
 		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		tex.Apply();
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 		
 		var wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");

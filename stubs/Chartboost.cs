@@ -1,4 +1,4 @@
-// Stand-in for the Chartboost ad SDK, an ad service that is not rebuilt here: it prints the ad it would show.
+// Stand-in for the Chartboost ad SDK, an ad service not rebuilt: it prints the ad it would show.
 using UnityEngine;
 
 public static class Chartboost

@@ -67,6 +67,10 @@ namespace UnityEngine
 		{
 			get { return gameObject.animation; }
 		}
+
+		public static void Destroy(Texture2D texture)
+		{
+		}
 	}
 
 	public class MonoBehaviour : Component

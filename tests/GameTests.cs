@@ -140,7 +140,7 @@ public class GameTests
 		Shows(Run("UI Share|wait"), "POST me/photos: OMG Best soccer game Scored 1!", "PopUpObj shown", "GameOverWindow hidden");
 		Shows(Run("UI Dismiss"), "PopUpObj hidden", "GameOverWindow shown");
 		FBResult failed = new FBResult { Error = "failed" };
-		Assert.Equal("", Capture(() =>
+		Assert.Equal("failed\n", Capture(() =>
 		{
 			GameObject.Find("UI").SendMessage("LoginCallback", failed);
 			GameObject.Find("UI").SendMessage("Callback", failed);
